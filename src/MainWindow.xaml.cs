@@ -420,6 +420,7 @@ namespace TranslitRenamer.V2
         {
             RadioButtons RB = new RadioButtons();
             RB.PutValues();
+            RB.Close(); // окно не показывается, но без закрытия не даёт приложению завершиться
         }
         private void mi_Show_TransTabl_Click(object sender, RoutedEventArgs e)
         {
