@@ -14,6 +14,8 @@ namespace TranslitRenamer.V2
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {           
+            // An error row carries no status (null); it is compared as an empty string.
+            if (value == null) value = string.Empty;
             // "FGR" selects the text colour. Only a finished rename stands out, in dark green.
             if (parameter != null && parameter.ToString() == "FGR")
             {
