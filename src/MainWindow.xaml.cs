@@ -159,7 +159,7 @@ namespace TranslitRenamer.V2
             if ((bool)mi_Rename_Files.IsChecked)
             {
                 flag = true;
-                ErrMess.YesNo("Вы собираетесь переименовать файл " + root, "Внимание!");
+                if (ErrMess.YesNo("Вы собираетесь переименовать файл " + root, "Внимание!") == false) return;
             }
             else
             {
@@ -169,9 +169,9 @@ namespace TranslitRenamer.V2
             Renamer RN = new Renamer();
             try
             {
-                string nfolderpath = RN.RenameFile(root, flag);
                 bool yp = ErrMess.YesNo("Вы собираетесь переименовать файл " + root, "Внимание!");
                 if (yp == false) return;
+                string nfolderpath = RN.RenameFile(root, flag);
 
                 if (nfolderpath == string.Empty) return;
                 this.tb.AppendText(nfolderpath);
@@ -235,7 +235,7 @@ namespace TranslitRenamer.V2
 
         private void mi_Rename_Files_Click(object sender, RoutedEventArgs e)
         {
-            if (!dg.HasItems) return;
+            if (!dg.HasItems || root == String.Empty) return; // выбраны файлы: флаги на них не влияют
             TraverseTree TT = new TraverseTree();
             try
             {
@@ -252,7 +252,7 @@ namespace TranslitRenamer.V2
 
         private void mi_Rename_Folders_Click(object sender, RoutedEventArgs e)
         {
-            if (!dg.HasItems) return;
+            if (!dg.HasItems || root == String.Empty) return; // выбраны файлы: флаги на них не влияют
             TraverseTree TT = new TraverseTree();
             try
             {
@@ -305,8 +305,15 @@ namespace TranslitRenamer.V2
                 string Path = lfirst.DirectoryName;
                 MessageBoxTR("Выполнено переименование файлов", Path);
                 TraverseTree TT = new TraverseTree();
-                TT.RenameFiles(Lfiles);
-                this.dg.ItemsSource = TT.lida;
+                try
+                {
+                    TT.RenameFiles(Lfiles);
+                    this.dg.ItemsSource = TT.lida;
+                }
+                catch (Exception ex)
+                {
+                    this.MessageBoxTR(ex.Message);
+                }
                 return;
             }
             if ((Lfiles.Count <= 0) && root != String.Empty)
@@ -347,7 +354,7 @@ namespace TranslitRenamer.V2
         {
             bool isChbFile = (bool)chb_Files.IsChecked;
             bool isChbFolder = (bool)chb_Folders.IsChecked;
-            if (!dg.HasItems) return;
+            if (!dg.HasItems || root == String.Empty) return; // выбраны файлы: флаги на них не влияют
             TraverseTree TT = new TraverseTree();
             try
             {
@@ -366,7 +373,7 @@ namespace TranslitRenamer.V2
         {
             bool isChbFile = (bool)chb_Files.IsChecked;
             bool isChbFolder = (bool)chb_Folders.IsChecked;
-            if (!dg.HasItems) return;
+            if (!dg.HasItems || root == String.Empty) return; // выбраны файлы: флаги на них не влияют
             TraverseTree TT = new TraverseTree();
             try
             {

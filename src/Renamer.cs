@@ -44,7 +44,8 @@ namespace TranslitRenamer.V2
             if (path == RusDirName) return null;
             if (renameit)
             {
-                // The new path is returned after this call whether or not the move succeeded.
+                // A failed move throws from RenamePath, so the new path is returned only after a
+                // rename that happened.
                 RenamePath(path, RusDirName);
                 return RusDirName;
             }
@@ -168,7 +169,8 @@ namespace TranslitRenamer.V2
             int n = filename.LastIndexOf(".");
             string name = n >= 0 ? filename.Substring(0, n) : filename;
             Translator tr = new Translator();
-            string RusFileName = tr.TranslitToRus(name);
+            // A name that is all extension, such as ".gitignore", has nothing to translate.
+            string RusFileName = name.Length > 0 ? tr.TranslitToRus(name) : name;
             // Written to the property as well so the caller can read the last translated file
             // name.
             this.RusFileName = RusFileName;
@@ -191,8 +193,10 @@ namespace TranslitRenamer.V2
             {
                 dir.MoveTo(destPath);
             }
-            catch (Exception)
-            {                
+            catch (Exception ex)
+            {
+                MN = "private void RenamePath(string sourcePath, string destPath)";
+                throw new Exception(ER + CN + MN + ex.Message);
             }
         }
     }

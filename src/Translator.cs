@@ -24,7 +24,9 @@ namespace TranslitRenamer.V2
             // Alternation is tried left to right, so multi-letter tokens must stay before their
             // prefixes. "sch" must come before "sh", and "sh" before the single "s". The final
             // [\D\d] matches any one character, so every input character lands in some token.
-            regexstr.Add("sch|jo|jj|kh|ch|zh|sh|eh|ey|yu|ya|oy|iy|[\\D\\d]");
+            // "ey", "oy" and "iy" are not taken before a or u, so "Mariya" keeps its "ya" and
+            // becomes "Мария".
+            regexstr.Add("sch|jo|jj|kh|ch|zh|sh|eh|ey(?![au])|yu|ya|oy(?![au])|iy(?![au])|[\\D\\d]");
             // Same rule for scheme 2: "shh" must come before "sh". "e'" is listed so that an e
             // followed by an apostrophe becomes э rather than е plus ь.
             regexstr.Add("shh|kh|ch|cz|zh|sh|yu|ya|yo|e'|[\\D\\d]");
@@ -38,7 +40,7 @@ namespace TranslitRenamer.V2
             if (ndic == 1)
             {
                 // Keys exist only in lower case and with a leading capital. IgnoreCase matching
-                // can still produce "SCH" or "sH", which find no key and pass through unchanged.
+                // can still produce "SCH" or "sH"; TranslitSym looks those up as "Sch" and "sh".
                 trarus = new Dictionary<string, string>(100);
                 trarus.Add("a", "а");
                 trarus.Add("A", "А");
@@ -205,13 +207,15 @@ namespace TranslitRenamer.V2
         }
 
         /// <summary>
-        /// Tokens without a key, such as digits, spaces, other punctuation or mixed-case pairs, are
-        /// returned as they are.
+        /// A token in other case, such as "SH", is looked up with its first letter kept and the
+        /// rest in lower case. Tokens without a key, such as digits, spaces or other punctuation,
+        /// are returned as they are.
         /// </summary>
         string TranslitSym(string text)
         {
             String rus = String.Empty;
-            if (trarus.TryGetValue(text, out rus))
+            if (trarus.TryGetValue(text, out rus) ||
+                trarus.TryGetValue(text.Substring(0, 1) + text.Substring(1).ToLower(), out rus))
             {
                 return rus;
             }
