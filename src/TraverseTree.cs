@@ -35,9 +35,7 @@ namespace TranslitRenamer.V2
             if (!Directory.Exists(root))
             {
                 mes = "Папка " + root  + " не найдена";
-                string strerr = mes;
-                strerr = string.Empty;
-                strerr = ErrMess.GetErrMess(ER, new string[] { CN, MN, mes });
+                string strerr = ErrMess.GetErrMess(ER, new string[] { CN, MN, mes });
                 DiagList.Add(strerr);
                 throw new Exception(mes);
             }
@@ -59,7 +57,7 @@ namespace TranslitRenamer.V2
                 catch (UnauthorizedAccessException e)
                 {
                     mes = "Неавторизованный доступ к папке " + currentDir;
-                    string err = " ERROR!  TraverseTree " + MN + mes + e.Message;
+                    string err = ER + CN + MN + mes + e.Message;
                     DiagList.Add(err);
                     DGData row = new DGData();
                     row.DGSource = mes;
@@ -69,7 +67,7 @@ namespace TranslitRenamer.V2
                 catch (DirectoryNotFoundException e)
                 {
                     mes = "Папка " + currentDir + " не найдена. ";
-                    string err = " ERROR!  TraverseTree " + MN + mes + e.Message;
+                    string err = ER + CN + MN + mes + e.Message;
                     DiagList.Add(err);
                     DGData row = new DGData();
                     row.DGSource = mes;
@@ -85,7 +83,7 @@ namespace TranslitRenamer.V2
                 catch (UnauthorizedAccessException e)
                 {
                     mes = "Неавторизованный доступ к  выбранной папке " + currentDir;
-                    string err = " ERROR!  TraverseTree " + MN + e.Message;
+                    string err = ER + CN + MN + e.Message;
                     DiagList.Add(err);
                     DGData row = new DGData();
                     row.DGSource = mes;
@@ -95,7 +93,7 @@ namespace TranslitRenamer.V2
                 catch (DirectoryNotFoundException e)
                 {
                     mes = "Выбранная папка " + currentDir + " не найдена";
-                    string err = " ERROR!  TraverseTree " + MN + e.Message;
+                    string err = ER + CN + MN + e.Message;
                     DiagList.Add(err);
                     DGData row = new DGData();
                     row.DGSource = mes;
@@ -108,7 +106,6 @@ namespace TranslitRenamer.V2
                 {
                     try
                     {
-                        FileInfo fileInfo = new FileInfo(file);
                         DiagList.Add(file);
                         Renamer renamer = new Renamer();
                         // Only FileNotFoundException is caught below. Any other exception from the
@@ -129,20 +126,18 @@ namespace TranslitRenamer.V2
                             continue;
                         }
                         DiagList.Add(RusFile);
-                        // The variable names are swapped, but the values are right: the row's
-                        // source is the old name and its target is the new one.
-                        FileInfo source = new FileInfo(RusFile);
-                        FileInfo target = new FileInfo(file);
-                        row.DGSource = target.Name;
+                        FileInfo target = new FileInfo(RusFile);
+                        FileInfo source = new FileInfo(file);
+                        row.DGSource = source.Name;
                         row.DGArrow = " Переименован в ";
-                        row.DGTarget = source.Name;
+                        row.DGTarget = target.Name;
                         lida.Add(row);
                     }
                     catch (FileNotFoundException e)
                     {
                         //если файл не существует
                         mes = "Файл " + file + " не найден";
-                        DiagList.Add(" ERROR!  TraverseTree " + MN + e.Message + mes);
+                        DiagList.Add(ER + CN + MN + e.Message + mes);
                         DGData row = new DGData();
                         row.DGSource = mes;
                         lida.Add(row);
@@ -169,8 +164,8 @@ namespace TranslitRenamer.V2
                 string RusFolder = renamer.RenameFolder(folder, renameFolders);
                 if (RusFolder == null)
                 {
-                    DirectoryInfo namefile = new DirectoryInfo(folder);
-                    row.DGSource = namefile.Name;
+                    DirectoryInfo namefolder = new DirectoryInfo(folder);
+                    row.DGSource = namefolder.Name;
                     row.DGArrow = " Не переименован ";
                     row.DGTarget = "";
                     lida.Add(row);
@@ -199,7 +194,7 @@ namespace TranslitRenamer.V2
             if (!Directory.Exists(root))
             {
                 mes    = "Папка " + root + " не найдена";
-                string err = " ERROR!  TraverseTree " + MN + mes;
+                string err = ER + CN + MN + mes;
                 // The thrown message only asks for a folder name. The detailed text built above is
                 // not used.
                 throw new Exception("Необходимо указать имя папки");
@@ -223,7 +218,7 @@ namespace TranslitRenamer.V2
                 catch (UnauthorizedAccessException e)
                 {
                     mes = "Неавторизованный доступ к папке " + currentDir;  
-                    string err = " ERROR!  TraverseTree " + MN + mes + e.Message;
+                    string err = ER + CN + MN + mes + e.Message;
                     row.DGSource = currentDir;
                     row.DGArrow = "Неавторизованный доступ к папке";
                     row.DGTarget = "";
@@ -233,7 +228,7 @@ namespace TranslitRenamer.V2
                 catch (DirectoryNotFoundException e)
                 {
                     mes = "Папка " + currentDir + " не найдена. ";
-                    string err = " ERROR!  TraverseTree " + MN + mes + e.Message;
+                    string err = ER + CN + MN + mes + e.Message;
                     DiagList.Add(err);
                     row.DGSource = currentDir;
                     row.DGArrow = "Папка не найдена";
@@ -249,7 +244,7 @@ namespace TranslitRenamer.V2
                 }
                 catch (UnauthorizedAccessException e)
                 {
-                    string err = " ERROR!  TraverseTree " + MN+e.Message;
+                    string err = ER + CN + MN + e.Message;
                     DiagList.Add(err);
                     row.DGSource = currentDir;
                     row.DGArrow = "Неавторизованный доступ к папке";
@@ -259,7 +254,7 @@ namespace TranslitRenamer.V2
                 }
                 catch (DirectoryNotFoundException e)
                 {
-                    string err = " ERROR!  TraverseTree " + MN + e.Message;
+                    string err = ER + CN + MN + e.Message;
                     DiagList.Add(err);
                     row.DGSource = currentDir;
                     row.DGArrow = "Папка не найдена";
@@ -274,7 +269,6 @@ namespace TranslitRenamer.V2
                     DGData row0 = new DGData();
                     try
                     {
-                        FileInfo fileInfo = new FileInfo(file);
                         DiagList.Add(file);
                         Renamer renamer = new Renamer();
                         // The dictionary argument has no effect. The scheme still comes from the
@@ -301,7 +295,7 @@ namespace TranslitRenamer.V2
                     catch (FileNotFoundException e)
                     {
                         // Missing files add only a diagnostic line, with no grid row.
-                        DiagList.Add(" ERROR!  TraverseTree " + MN + e.Message);
+                        DiagList.Add(ER + CN + MN + e.Message);
                     }
                 }
                 foreach (string str in subDirs)
@@ -322,8 +316,8 @@ namespace TranslitRenamer.V2
                 string RusFolder = renamer.PreRenameFolder(folder, renameFolders);
                 if (RusFolder == null)
                 {
-                    DirectoryInfo namefile = new DirectoryInfo(folder);
-                    row.DGSource = namefile.Name;
+                    DirectoryInfo namefolder = new DirectoryInfo(folder);
+                    row.DGSource = namefolder.Name;
                     row.DGArrow = " Не будет переименован ";
                     row.DGTarget = "";
                     lida.Add(row);
@@ -361,7 +355,6 @@ namespace TranslitRenamer.V2
                 DGData row0 = new DGData();
                 try
                 {
-                    FileInfo fileInfo = new FileInfo(file);
                     DiagList.Add(file);
                     Renamer renamer = new Renamer();
                     string RusFile = renamer.PreRenameFile(file, true, 1);
@@ -385,7 +378,7 @@ namespace TranslitRenamer.V2
                 }
                 catch (FileNotFoundException e)
                 {
-                    DiagList.Add(" ERROR!  TraverseTree " + MN + e.Message); 
+                    DiagList.Add(ER + CN + MN + e.Message); 
                 }
             }
         }
@@ -408,7 +401,6 @@ namespace TranslitRenamer.V2
                 DGData row0 = new DGData();
                 try
                 {
-                    FileInfo fileInfo = new FileInfo(file);
                     DiagList.Add(file);
                     Renamer renamer = new Renamer();
                     string RusFile = renamer.RenameFile(file, true);
@@ -432,7 +424,7 @@ namespace TranslitRenamer.V2
                 }
                 catch (FileNotFoundException e)
                 {
-                    DiagList.Add(" ERROR!  TraverseTree " + MN + e.Message);
+                    DiagList.Add(ER + CN + MN + e.Message);
                 }
             }
         }
