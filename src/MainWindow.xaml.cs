@@ -156,7 +156,7 @@ namespace TranslitRenamer.V2
         private void mi_Check_Rename_File_Click(object sender, RoutedEventArgs e)
         {
             bool flag = false;
-            if ((bool)mi_Rename_Files.IsChecked)
+            if (mi_Rename_Files.IsChecked)
             {
                 flag = true;
                 if (ErrMess.YesNo("Вы собираетесь переименовать файл " + root, "Внимание!") == false) return;
@@ -171,10 +171,10 @@ namespace TranslitRenamer.V2
             {
                 bool yp = ErrMess.YesNo("Вы собираетесь переименовать файл " + root, "Внимание!");
                 if (yp == false) return;
-                string nfolderpath = RN.RenameFile(root, flag);
+                string nfilepath = RN.RenameFile(root, flag);
 
-                if (nfolderpath == string.Empty) return;
-                this.tb.AppendText(nfolderpath);
+                if (nfilepath == string.Empty) return;
+                this.tb.AppendText(nfilepath);
                 this.tb.AppendText(Environment.NewLine);
             }
             catch (Exception ex)
@@ -186,8 +186,8 @@ namespace TranslitRenamer.V2
 
         private void mi_Traverse_Tree_Click(object sender, RoutedEventArgs e)
         {
-            bool isChbFile = (bool)mi_Rename_Files.IsChecked;
-            bool isChbFolder = (bool)mi_Rename_Folders.IsChecked;
+            bool isChbFile = mi_Rename_Files.IsChecked;
+            bool isChbFolder = mi_Rename_Folders.IsChecked;
             bool yp = ErrMess.YesNo("Вы собираетесь переименовать " + root, "Внимание!");
             if (yp == false) return;
             if ( (root != null) && (root != string.Empty) && (root.Length > 0) )
@@ -239,8 +239,8 @@ namespace TranslitRenamer.V2
             TraverseTree TT = new TraverseTree();
             try
             {
-                TT.PrepareToRename(root, (bool)mi_Rename_Files.IsChecked, 
-                                 (bool)mi_Rename_Folders.IsChecked, 1);  // 1-й словарь для транслита
+                TT.PrepareToRename(root, mi_Rename_Files.IsChecked, 
+                                 mi_Rename_Folders.IsChecked, 1);  // 1-й словарь для транслита
                 // Отображение результата в таблице
                 dg.ItemsSource = TT.lida;
             }
@@ -256,8 +256,8 @@ namespace TranslitRenamer.V2
             TraverseTree TT = new TraverseTree();
             try
             {
-                TT.PrepareToRename(root, (bool)mi_Rename_Files.IsChecked,
-                                 (bool)mi_Rename_Folders.IsChecked, 1);  // 1-й словарь для транслита
+                TT.PrepareToRename(root, mi_Rename_Files.IsChecked,
+                                 mi_Rename_Folders.IsChecked, 1);  // 1-й словарь для транслита
                 // Отображение результата в таблице
                 dg.ItemsSource = TT.lida;
             }
@@ -352,8 +352,6 @@ namespace TranslitRenamer.V2
 
         private void chb_Files_Checked(object sender, RoutedEventArgs e)
         {
-            bool isChbFile = (bool)chb_Files.IsChecked;
-            bool isChbFolder = (bool)chb_Folders.IsChecked;
             if (!dg.HasItems || root == String.Empty) return; // выбраны файлы: флаги на них не влияют
             TraverseTree TT = new TraverseTree();
             try
@@ -371,8 +369,6 @@ namespace TranslitRenamer.V2
 
         private void chb_Folders_Checked(object sender, RoutedEventArgs e)
         {
-            bool isChbFile = (bool)chb_Files.IsChecked;
-            bool isChbFolder = (bool)chb_Folders.IsChecked;
             if (!dg.HasItems || root == String.Empty) return; // выбраны файлы: флаги на них не влияют
             TraverseTree TT = new TraverseTree();
             try
@@ -508,7 +504,6 @@ namespace TranslitRenamer.V2
             {
                 return;
             }
-            Lfiles = new List<string>();
             Lfiles = kd.FilesPathes;
             root = String.Empty;
             string foldertext = kd.FilePath;
