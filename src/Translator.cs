@@ -232,9 +232,8 @@ namespace TranslitRenamer.V2
         /// </summary>
         public string TranslitToRus(string translit)
         {
-            List<string> sptranslit = new List<string>();
             string rustext = string.Empty;
-            sptranslit = SplitStringForTranslit(translit);
+            List<string> sptranslit = SplitStringForTranslit(translit);
             if (sptranslit.Count <= 0)
             {
                 MN = "public string TranslitToRus(string translit)";
@@ -243,9 +242,7 @@ namespace TranslitRenamer.V2
             }
             foreach (string s in sptranslit)
             {
-                string russ = string.Empty;
-                russ = TranslitSym(s);
-                rustext += russ;
+                rustext += TranslitSym(s);
             }
             return rustext;
         }
