@@ -137,7 +137,7 @@ namespace TranslitRenamer.V2
             {
                 RenameF(path, RusFile);
                 return RusFile;
-            };
+            }
             return null;
         }
 
